@@ -37,6 +37,7 @@ public class S_Snake : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        GetInput();
         Moviment();
 
         tempsMenjarEspecial = tempsMenjarEspecial - Time.deltaTime;
