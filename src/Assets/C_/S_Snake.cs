@@ -13,7 +13,7 @@ public class S_Snake : MonoBehaviour
 
     public List<GameObject> blocks;
 
-    bool heMenjatUnPotDeTresQuilosDeNutella;
+    bool heMenjat;
     Vector3 posicioCua;
 
     float tempsMenjarEspecial = 10;
@@ -53,7 +53,7 @@ public class S_Snake : MonoBehaviour
     {
         direccio = Direccio.Left;
         contador = 0;
-        heMenjatUnPotDeTresQuilosDeNutella = false;
+        heMenjat = false;
         S_FoodManager.instance.CrearMenjar(blocks,false);
     }
 
@@ -79,7 +79,7 @@ public class S_Snake : MonoBehaviour
 
     void Creixement()
     {
-        heMenjatUnPotDeTresQuilosDeNutella = false;
+        heMenjat = false;
         GameObject block = Instantiate(cos, posicioCua, Quaternion.identity);
         blocks.Add(block);
         S_FoodManager.instance.CrearMenjar(blocks, false);
@@ -120,7 +120,7 @@ public class S_Snake : MonoBehaviour
             }
             contador = 0;
 
-            if (heMenjatUnPotDeTresQuilosDeNutella)
+            if (heMenjat)
             {
                 Creixement();
             }
@@ -152,7 +152,7 @@ public class S_Snake : MonoBehaviour
                 break;
             case "Food":
                 item.gameObject.GetComponent<S_Food>().Eaten();
-                heMenjatUnPotDeTresQuilosDeNutella = true;
+                heMenjat = true;
                 posicioCua = blocks[blocks.Count - 1].transform.position;
 
                 break;
