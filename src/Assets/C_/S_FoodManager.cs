@@ -40,7 +40,6 @@ public class S_FoodManager : MonoBehaviour
 
     Vector3 PosicioMenjar()
     {
-        Vector3 posicio = new Vector3(Random.Range(LIMIT_ESQUERRA, LIMIT_DRETA),0, Random.Range(LIMIT_BAIX,LIMIT_DALT));
-        return posicio;
+        return new Vector3(Random.Range(LIMIT_ESQUERRA, LIMIT_DRETA),0, Random.Range(LIMIT_BAIX,LIMIT_DALT));
     }
 }
